@@ -1,0 +1,12 @@
+namespace GoogleMobileAds.Api
+{
+	/// <summary>
+	/// Only top or bottom placement is offered for banners.
+	/// </summary>
+	public enum AdPosition
+	{
+		Top,
+		Bottom
+
+	}
+}

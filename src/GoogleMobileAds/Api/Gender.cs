@@ -1,0 +1,17 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Unknown is first, so it is the default value.
+    /// </summary>
+    public enum Gender {
+        Unknown,
+        /// <summary>
+        /// Male.
+        /// </summary>
+        Male,
+        /// <summary>
+        /// Female.
+        /// </summary>
+        Female
+    }
+}
