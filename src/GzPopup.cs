@@ -43,6 +43,8 @@ public class GzPopup : MonoBehaviour
 	/// </summary>
 	private void initLayer(Transform parent, string msg, string btnTitle, params string[] otherTitles)
 	{
+		// Awake has centred it, and SetParent keeps that local position under the parent.
+		base.transform.SetParent(parent, false);
 		GameObject obj = new GameObject("Overlay");
 		obj.transform.SetParent(base.transform, true);
 		obj.transform.localScale = new Vector3(1f, 1f, 1f);
