@@ -73,6 +73,7 @@ public class GzSpriteBtn : MonoBehaviour
 		// Static events hold this instance, so OnDestroy must unsubscribe or destroyed buttons
 		// would keep being called.
 		GzTouchHandler.OnTouchBegan += this.OnTouchBegan;
+		GzTouchHandler.OnTouchMoved += this.OnTouchMoved;
 		GzTouchHandler.OnTouchEnded += this.OnTouchEnded;
 
 		this.mGameObject = base.gameObject;
@@ -90,6 +91,7 @@ public class GzSpriteBtn : MonoBehaviour
 	private void OnDestroy()
 	{
 		GzTouchHandler.OnTouchBegan -= this.OnTouchBegan;
+		GzTouchHandler.OnTouchMoved -= this.OnTouchMoved;
 		GzTouchHandler.OnTouchEnded -= this.OnTouchEnded;
 	}
 
@@ -125,7 +127,7 @@ public class GzSpriteBtn : MonoBehaviour
         mTransform.localScale = new Vector3(1f, 1f, 1f);
 
         norSprite = Resources.Load<Sprite>(GzUtil.addImageSuffix(_norImg));
-        // An empty press image leaves pressSprite null, so the pressed, selected and enabled looks
+        // An empty press image leaves pressSprite null, so the pressed, selected and disabled looks
         // for non-colour types show no sprite.
         if (!string.Equals(_pressImg, string.Empty))
         {
@@ -177,6 +179,7 @@ public class GzSpriteBtn : MonoBehaviour
     public void addChild(GameObject child)
     {
         child.transform.SetParent(this.transform);
+        this.childText = child.GetComponentInChildren<GzTextLabel>();
     }
 
 	public void setScale(float factor)
@@ -280,7 +283,7 @@ public class GzSpriteBtn : MonoBehaviour
 		int _btnType = this.btnType;
 		if (_btnType != 1)
 		{
-            img.sprite = _isEnable ? pressSprite : norSprite;
+            img.sprite = _isEnable ? norSprite : pressSprite;
 		}
 		else
 		{
@@ -441,7 +444,7 @@ public class GzSpriteBtn : MonoBehaviour
 		this.isClick = true;
 	}
 
-	private void OnTouchMoved(Vector2 touchPos)
+	private void OnTouchMoved(GameObject sender, Vector2 touchPos)
 	{
 		if (!this.isEnabled || !this.isSpriteTouch)
 		{
