@@ -42,14 +42,16 @@ public static class Program
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 3 && words[0] == "click")
 			{
-				Host.MouseDown(float.Parse(words[1]), float.Parse(words[2]));
+				float x = float.Parse(words[1]), y = float.Parse(words[2]);
+				Host.MouseDown(x, y);
 				Host.Frame(1f / 60f);
-				Host.MouseUp(float.Parse(words[1]), float.Parse(words[2]));
+				Host.MouseUp(x, y);
 				Host.Frame(1f / 60f);
 			}
 			else if (words.Length == 2 && words[0] == "wait")
 			{
-				for (float time = 0f; time < float.Parse(words[1]); time += 1f / 60f)
+				float seconds = float.Parse(words[1]);
+				for (float time = 0f; time < seconds; time += 1f / 60f)
 					Host.Frame(1f / 60f);
 			}
 			else if (line.Trim() == "show")

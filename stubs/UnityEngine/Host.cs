@@ -48,9 +48,10 @@ namespace UnityEngine
 			foreach (Waiting wait in waiting.ToArray())
 			{
 				wait.waited += deltaTime;
-				if (!wait.owner || wait.waited >= wait.seconds)
-					waiting.Remove(wait);
-				if (wait.owner && wait.waited >= wait.seconds)
+				if (wait.owner && wait.waited < wait.seconds)
+					continue;
+				waiting.Remove(wait);
+				if (wait.owner)
 					resume(wait.owner, wait.routine);
 			}
 			Input.down = Input.up = false;
