@@ -599,6 +599,9 @@ public class Card : MonoBehaviour
 		setRowColumn(-1,-1);
 		setSlotNum(-1);
 		resetRotate();
+		// A move still waiting out its delay is dropped, so it can't start after the reset.
+		StopAllCoroutines();
+		mDelay = 0.0f;
 		isRunning = false;
 		// -1 matches no case in Update.
 		aniType = -1;

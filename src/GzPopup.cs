@@ -84,9 +84,9 @@ public class GzPopup : MonoBehaviour
 			gzSpriteBtn.init(gameObject3.transform, text, "common/btn_empty", string.Empty, i, 1, new GzFunc.GzCallbackFuncN(this.callbackOnClick), false);
 			if (num > 2)
 			{
-				// With three or more buttons they stack downward one button height apart from a
-				// base 30 above the panel's bottom edge, so many titles can run past the panel.
-				gzSpriteBtn.setPosition(new Vector3(0f, -component.rect.size.y / 2f + 30f + gzSpriteBtn.getContentSize().y / 2f - gzSpriteBtn.getContentSize().y * (float)i, 0f));
+				// With three or more buttons they stack upward one button height apart from a
+				// base 30 above the panel's bottom edge.
+				gzSpriteBtn.setPosition(new Vector3(0f, -component.rect.size.y / 2f + 30f + gzSpriteBtn.getContentSize().y / 2f + gzSpriteBtn.getContentSize().y * (float)i, 0f));
 			}
 			else if (num > 1)
 			{

@@ -87,7 +87,6 @@ public class GzTextLabel : MonoBehaviour
 		float num = 0f;
 		float num2 = 0f;
 		int fontSize = this.txt.fontSize;
-		int num3 = 0;
 		foreach (char c in this.txt.text)
 		{
 			CharacterInfo characterInfo;
@@ -110,14 +109,13 @@ public class GzTextLabel : MonoBehaviour
 				if ((c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z'))
 				{
 					num = num2;
-					// num3 counts characters already appended, so indexes in the original text
-					// match those in the builder until a newline is inserted.
-					string str = this.txt.text.Substring(0, num3);
+					// The last space on the current line is found in the builder itself, so
+					// newlines added before it don't shift its index.
+					string str = stringBuilder.ToString();
 					int num4 = str.LastIndexOf(" ");
-					if (num4 >= 0)
+					if (num4 > str.LastIndexOf("\n"))
 					{
-						// The space is replaced in place, so the builder's length and later
-						// indexes stay the same.
+						// The space is replaced in place, so the builder's length stays the same.
 						stringBuilder.Remove(num4, 1);
 						stringBuilder.Insert(num4, "\n");
 					}
@@ -129,7 +127,6 @@ public class GzTextLabel : MonoBehaviour
 				}
 			}
 			stringBuilder.Append(c);
-			num3++;
 		}
 		this.setText(stringBuilder.ToString());
 	}

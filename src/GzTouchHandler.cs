@@ -92,9 +92,9 @@ public class GzTouchHandler : MonoBehaviour
 
 	private void touchBegan(Vector2 touchPos)
 	{
-		// The ray is cast from the screen-space mouse position with zero direction, so it hits
-		// only colliders under that point in world units.
-		Ray2D ray = new Ray2D(new Vector3(touchPos.x, touchPos.y, 10f), Vector2.zero);
+		// The ray is cast with zero direction from the camera's world point under the mouse, so it
+		// hits only colliders under that point.
+		Ray2D ray = new Ray2D(Camera.main.ScreenToWorldPoint(new Vector3(touchPos.x, touchPos.y, 10f)), Vector2.zero);
 		Debug.DrawRay(ray.origin, ray.direction * 20f, Color.red, 10f);
 		RaycastHit2D raycastHit2D = Physics2D.Raycast(ray.origin, ray.direction, float.PositiveInfinity);
 		if (raycastHit2D)

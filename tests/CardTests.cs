@@ -145,6 +145,16 @@ public class CardTests : Scene
 		Assert.False(card.getIsOpen());
 		Assert.False(card.getIsRunning());
 		Assert.Equal(new Vector3(7f, 8f, 0f), card.getPosition());
+
+		// A reset drops a move that is still waiting out its delay.
+		card.setMoveAction(new Vector3(100f, -50f, 0f), 0.5f, 0.25f);
+		card.reset(new Vector3(7f, 8f, 0f));
+		frames(4);
+		Assert.False(card.getIsRunning());
+		Assert.Equal(new Vector3(7f, 8f, 0f), card.getPosition());
+		card.setFlip();
+		frames(9);
+		Assert.True(card.getIsOpen());
 	}
 
 	[Fact]

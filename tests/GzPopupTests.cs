@@ -39,7 +39,7 @@ public class GzPopupTests : Scene
 
 		Assert.Equal(new[] { new Vector3(0f, -85f, 0f) }, buttons(popup("One", "Ok")).Select(button => button.localPosition));
 		Assert.Equal(new[] { new Vector3(-125f, -85f, 0f), new Vector3(125f, -85f, 0f) }, buttons(two).Select(button => button.localPosition));
-		Assert.Equal(new[] { new Vector3(0f, -85f, 0f), new Vector3(0f, -155f, 0f), new Vector3(0f, -225f, 0f) }, buttons(popup("Three", "A", "B", "C")).Select(button => button.localPosition));
+		Assert.Equal(new[] { new Vector3(0f, -85f, 0f), new Vector3(0f, -15f, 0f), new Vector3(0f, 55f, 0f) }, buttons(popup("Three", "A", "B", "C")).Select(button => button.localPosition));
 	}
 
 	[Fact]

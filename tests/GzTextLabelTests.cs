@@ -25,11 +25,11 @@ public class GzTextLabelTests : Scene
 		Assert.Equal(new Vector2(200f, 50f), ((RectTransform)text.transform.parent).sizeDelta);
 		Assert.Equal(TextAnchor.UpperLeft, label("A", TextAnchor.UpperLeft).transform.GetChild(0).GetComponent<Text>().alignment);
 
-		GzTextLabel words = label("HELLO WORLD AGAIN"), digits = label("1234567890123");
+		GzTextLabel words = label("HELLO WORLD AGAIN"), digits = label("1234567890123 HELLO");
 		words.setDimensions(100f);
 		digits.setDimensions(100f);
 		Assert.Equal("HELLO\nWORLD\nAGAIN", words.getText());
-		Assert.Equal("123456789\n0123", digits.getText());
+		Assert.Equal("123456789\n0123\nHELLO", digits.getText());
 	}
 
 	[Fact]

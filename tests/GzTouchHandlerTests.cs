@@ -56,6 +56,16 @@ public class GzTouchHandlerTests : Scene, IDisposable
 		Assert.Equal(new[] {
 			"began touched Ok (320, 568, 0)", "hold Ok (320, 568, 0)", "moved Ok (330, 568, 0)", "ended Ok (330, 568, 0)",
 			"began none (10, 10, 0)", "ended none (10, 10, 0)", "began none (10, 10, 0)", "hold none (10, 10, 0)" }, log);
+
+		// The camera centred on the world's origin, where the canvas now sits: the screen's centre
+		// still finds the button.
+		Host.MouseUp(10f, 10f);
+		frames(1);
+		Host.cameraOrigin = new Vector3(-320f, -568f, 0f);
+		canvas.transform.position = Vector3.zero;
+		Host.MouseDown(320f, 568f);
+		frames(1);
+		Assert.Equal("began touched Ok (320, 568, 0)", log[^1]);
 	}
 
 	[Fact]

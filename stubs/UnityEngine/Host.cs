@@ -1,5 +1,5 @@
 // Host driver for the Unity stand-in, not part of Unity: the example and the tests use it to step
-// frames, feed the mouse, clear the scene and print what it holds.
+// frames, feed the mouse, place the camera, clear the scene and print what it holds.
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
@@ -11,6 +11,12 @@ namespace UnityEngine
 		internal static readonly List<Transform> roots = new List<Transform>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static readonly List<Waiting> waiting = new List<Waiting>();
+
+		/// <summary>
+		/// The world point the camera shows at the screen's bottom-left corner; zero, the default and
+		/// after Clear, makes screen pixels and world units the same.
+		/// </summary>
+		public static Vector3 cameraOrigin { get; set; }
 
 		class Waiting
 		{
@@ -26,6 +32,11 @@ namespace UnityEngine
 				WaitForSeconds wait = routine.Current as WaitForSeconds;
 				waiting.Add(new Waiting { owner = owner, routine = routine, seconds = wait != null ? wait.seconds : 0f });
 			}
+		}
+
+		internal static void stop(MonoBehaviour owner)
+		{
+			waiting.RemoveAll(wait => ReferenceEquals(wait.owner, owner));
 		}
 
 		/// <summary>
@@ -83,6 +94,7 @@ namespace UnityEngine
 			Input.down = Input.held = Input.up = false;
 			Input.mousePosition = Vector3.zero;
 			Time.deltaTime = 0f;
+			cameraOrigin = Vector3.zero;
 		}
 
 		/// <summary>

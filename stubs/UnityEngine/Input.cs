@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine, not Unity itself: input, time, screen, camera, log and 2D hit
-// tests. Host sets the mouse and time; the camera maps screen to world one to one.
+// tests. Host sets the mouse, time and where the camera looks; the camera keeps screen pixels as
+// world units.
 using System;
 
 namespace UnityEngine
@@ -36,7 +37,7 @@ namespace UnityEngine
 
 		public Vector3 ScreenToWorldPoint(Vector3 position)
 		{
-			return position;
+			return position + Host.cameraOrigin;
 		}
 	}
 

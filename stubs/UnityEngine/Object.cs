@@ -201,6 +201,11 @@ namespace UnityEngine
 			Host.resume(this, routine);
 		}
 
+		public void StopAllCoroutines()
+		{
+			Host.stop(this);
+		}
+
 		internal bool call(string methodName, object value)
 		{
 			foreach (MethodInfo method in GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
