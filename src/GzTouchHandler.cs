@@ -32,12 +32,11 @@ public class GzTouchHandler : MonoBehaviour
 
 	private void Update()
 	{
-		Vector2 vector = Vector2.zero;
-		bool flag = false;
-		bool flag2 = false;
-		bool flag3 = false;
-		bool flag4 = false;
-		vector = Input.mousePosition;
+		Vector2 touchPos = Input.mousePosition;
+		bool isBegan = false;
+		bool isHold = false;
+		bool isMoved = false;
+		bool isEnded = false;
 		if (Input.GetMouseButtonDown(0))
 		{
 			// isTouch ignores a second press until release, and a press is not tracked at all if
@@ -45,21 +44,21 @@ public class GzTouchHandler : MonoBehaviour
 			if (!this.isTouch && GzTouchHandler.OnTouchBegan != null)
 			{
 				this.isTouch = true;
-				this.beginPos = vector;
-				flag = true;
+				this.beginPos = touchPos;
+				isBegan = true;
 			}
 		}
-		else if (this.isTouch && Input.GetMouseButton(0) && Mathf.Abs(Vector2.Distance(this.beginPos, vector)) > 0f && GzTouchHandler.OnTouchMoved != null)
+		else if (this.isTouch && Input.GetMouseButton(0) && Vector2.Distance(this.beginPos, touchPos) > 0f && GzTouchHandler.OnTouchMoved != null)
 		{
 			// beginPos moves with the pointer here, so moves are step by step; once moved, hold is
 			// not sent again until release.
-			this.beginPos = vector;
-			flag3 = true;
+			this.beginPos = touchPos;
+			isMoved = true;
 			this.isCancelHold = true;
 		}
 		else if (this.isTouch && !this.isCancelHold && Input.GetMouseButton(0) && GzTouchHandler.OnTouchHold != null)
 		{
-			flag2 = true;
+			isHold = true;
 		}
 		if (this.isTouch && Input.GetMouseButtonUp(0))
 		{
@@ -67,26 +66,26 @@ public class GzTouchHandler : MonoBehaviour
 			this.isCancelHold = false;
 			if (GzTouchHandler.OnTouchEnded != null)
 			{
-				flag4 = true;
+				isEnded = true;
 			}
 		}
 		// Events are raised after all state is updated, so a press and release in one frame still
 		// send began before ended.
-		if (flag)
+		if (isBegan)
 		{
-			this.touchBegan(vector);
+			this.touchBegan(touchPos);
 		}
-		if (flag2)
+		if (isHold)
 		{
-			this.touchHold(vector);
+			this.touchHold(touchPos);
 		}
-		if (flag3)
+		if (isMoved)
 		{
-			this.touchMoved(vector);
+			this.touchMoved(touchPos);
 		}
-		if (flag4)
+		if (isEnded)
 		{
-			this.touchEnded(vector);
+			this.touchEnded(touchPos);
 		}
 	}
 

@@ -114,12 +114,4 @@ namespace UnityEngine
 
 		public Vector2 size { get { return new Vector2(width, height); } }
 	}
-
-	public static class Mathf
-	{
-		public static float Abs(float f)
-		{
-			return Math.Abs(f);
-		}
-	}
 }
