@@ -84,46 +84,46 @@ public class GzTextLabel : MonoBehaviour
 	public void setDimensions(float maxWidth)
 	{
 		StringBuilder stringBuilder = new StringBuilder();
-		float num = 0f;
-		float num2 = 0f;
+		float lineWidth = 0f;
+		float wordWidth = 0f;
 		int fontSize = this.txt.fontSize;
 		foreach (char c in this.txt.text)
 		{
 			CharacterInfo characterInfo;
 			if (this.txt.font.GetCharacterInfo(c, out characterInfo, fontSize))
 			{
-				// num is the running line width; num2 is the width of the current run of ASCII
-				// letters, carried to the next line when a word wraps.
-				num += (float)characterInfo.advance;
+				// wordWidth is the width of the current run of ASCII letters, carried to the next
+				// line when a word wraps.
+				lineWidth += characterInfo.advance;
 				if ((c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z'))
 				{
-					num2 += (float)characterInfo.advance;
+					wordWidth += characterInfo.advance;
 				}
 				else
 				{
-					num2 = 0f;
+					wordWidth = 0f;
 				}
 			}
-			if (num >= maxWidth)
+			if (lineWidth >= maxWidth)
 			{
 				if ((c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z'))
 				{
-					num = num2;
+					lineWidth = wordWidth;
 					// The last space on the current line is found in the builder itself, so
 					// newlines added before it don't shift its index.
-					string str = stringBuilder.ToString();
-					int num4 = str.LastIndexOf(" ");
-					if (num4 > str.LastIndexOf("\n"))
+					string text = stringBuilder.ToString();
+					int spaceIndex = text.LastIndexOf(" ");
+					if (spaceIndex > text.LastIndexOf("\n"))
 					{
 						// The space is replaced in place, so the builder's length stays the same.
-						stringBuilder.Remove(num4, 1);
-						stringBuilder.Insert(num4, "\n");
+						stringBuilder.Remove(spaceIndex, 1);
+						stringBuilder.Insert(spaceIndex, "\n");
 					}
 				}
 				else
 				{
 					stringBuilder.Append("\n");
-					num = (float)characterInfo.advance;
+					lineWidth = characterInfo.advance;
 				}
 			}
 			stringBuilder.Append(c);
@@ -237,10 +237,10 @@ public class GzTextLabel : MonoBehaviour
 	{
 		for (int i = 0; i < 4; i++)
 		{
-            GameObject gameObject = new GameObject("Stroke");
-			gameObject.transform.SetParent(this.textPanel.transform);
-			gameObject.transform.SetSiblingIndex(0);
-            Text text = gameObject.AddComponent<Text>();
+            GameObject stroke = new GameObject("Stroke");
+			stroke.transform.SetParent(this.textPanel.transform);
+			stroke.transform.SetSiblingIndex(0);
+            Text text = stroke.AddComponent<Text>();
 			// Copies take the text and style at this moment; later setFontColor calls change only
 			// the main Text.
 			text.text = this.txt.text;
@@ -248,29 +248,29 @@ public class GzTextLabel : MonoBehaviour
 			text.fontSize = this.txt.fontSize;
             text.alignment = this.txt.alignment;
 			text.color = color;
-			RectTransform component = gameObject.GetComponent<RectTransform>();
-			GzUtil.setRectSize(false, component, this.textPanelRect.rect.size.x, this.textPanelRect.rect.size.y);
-			Vector3 zero = Vector3.zero;
+			RectTransform strokeRect = stroke.GetComponent<RectTransform>();
+			GzUtil.setRectSize(false, strokeRect, this.textPanelRect.rect.size.x, this.textPanelRect.rect.size.y);
+			Vector3 offset = Vector3.zero;
 			switch (i)
 			{
 			case 0:
-				zero = new Vector3(-strokeSize, 0f, 0f);
+				offset = new Vector3(-strokeSize, 0f, 0f);
 				break;
 
 			case 1:
-				zero = new Vector3(strokeSize, 0f, 0f);
+				offset = new Vector3(strokeSize, 0f, 0f);
 				break;
 
 			case 2:
-				zero = new Vector3(0f, strokeSize, 0f);
+				offset = new Vector3(0f, strokeSize, 0f);
 				break;
 
 			case 3:
-				zero = new Vector3(0f, -strokeSize, 0f);
+				offset = new Vector3(0f, -strokeSize, 0f);
 				break;
 			}
-			component.transform.localPosition = zero;
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+			strokeRect.transform.localPosition = offset;
+			stroke.transform.localScale = new Vector3(1f, 1f, 1f);
 		}
 	}
 
@@ -280,18 +280,18 @@ public class GzTextLabel : MonoBehaviour
 	/// </summary>
 	public void setShadow(float dim, Color color)
 	{
-        GameObject gameObject = new GameObject("Shadow");
-		gameObject.transform.SetParent(this.textPanel.transform);
-		gameObject.transform.SetSiblingIndex(0);
-        Text text = gameObject.AddComponent<Text>();
+        GameObject shadow = new GameObject("Shadow");
+		shadow.transform.SetParent(this.textPanel.transform);
+		shadow.transform.SetSiblingIndex(0);
+        Text text = shadow.AddComponent<Text>();
 		text.text = this.txt.text;
         text.font = this.txt.font;
 		text.fontSize = this.txt.fontSize;
         text.alignment = this.txt.alignment;
 		text.color = color;
-		RectTransform component = gameObject.GetComponent<RectTransform>();
-		GzUtil.setRectSize(false, component, this.textPanelRect.rect.size.x, this.textPanelRect.rect.size.y);
-		component.transform.localPosition = new Vector3(dim, -dim, 0f);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		RectTransform shadowRect = shadow.GetComponent<RectTransform>();
+		GzUtil.setRectSize(false, shadowRect, this.textPanelRect.rect.size.x, this.textPanelRect.rect.size.y);
+		shadowRect.transform.localPosition = new Vector3(dim, -dim, 0f);
+		shadow.transform.localScale = new Vector3(1f, 1f, 1f);
 	}
 }
