@@ -190,9 +190,9 @@ public class GzSpriteBtn : MonoBehaviour
 	/// <summary>
 	/// Only x and y scale; z is kept.
 	/// </summary>
-	public void setScaleXY(float factorX, float factorZ)
+	public void setScaleXY(float factorX, float factorY)
 	{
-		rect.localScale = new Vector3(rect.localScale.x * factorX, rect.localScale.y * factorZ, rect.localScale.z);
+		rect.localScale = new Vector3(rect.localScale.x * factorX, rect.localScale.y * factorY, rect.localScale.z);
 	}
 
 	public Vector2 getRectSize()
@@ -212,56 +212,54 @@ public class GzSpriteBtn : MonoBehaviour
 
 	public void setPressed(bool flag)
 	{
-		// Type 1 tints every child Image instead of swapping sprites, so text and icons darken
-		// with the button.
-		int _btnType = this.btnType;
-		if (_btnType != 1)
+		// The colour type tints every child Image instead of swapping sprites, so text and icons
+		// darken with the button.
+		if (this.btnType != kButtonTypeColor)
 		{
             img.sprite = flag ? pressSprite : norSprite;
 		}
 		else
 		{
-			this.changeColor((!flag) ? 0 : 2);
+			this.changeColor((!flag) ? BUTTON_STATUS_NORMAL : BUTTON_STATUS_PRESS);
 		}
 	}
 
 	public void setSelect(bool flag)
 	{
 		this.isSelect = flag;
-		int _btnType = this.btnType;
-		if (_btnType != 1)
+		if (this.btnType != kButtonTypeColor)
 		{
             img.sprite = flag ? pressSprite : norSprite;
 		}
 		else
 		{
-			this.changeColor((!flag) ? 0 : 1);
+			this.changeColor((!flag) ? BUTTON_STATUS_NORMAL : BUTTON_STATUS_ENTER);
 		}
 	}
 
 	/// <summary>
-	/// Status 1 is selected, 2 pressed, 3 locked, anything else normal white.
+	/// ENTER is the selected look, PRESS pressed, LOCK locked, anything else normal white.
 	/// </summary>
 	private void changeColor(int status)
 	{
 		Image[] componentsInChildren = base.transform.GetComponentsInChildren<Image>();
 		switch (status)
 		{
-		case 1:
+		case BUTTON_STATUS_ENTER:
 			for (int i = 0; i < componentsInChildren.Length; i++)
 			{
 				componentsInChildren[i].color = new Color32(196, 196, 196, 255);
 			}
 			break;
 
-		case 2:
+		case BUTTON_STATUS_PRESS:
 			for (int i = 0; i < componentsInChildren.Length; i++)
 			{
 				componentsInChildren[i].color = new Color32(96, 96, 96, 255);
 			}
 			break;
 
-		case 3:
+		case BUTTON_STATUS_LOCK:
 			for (int i = 0; i < componentsInChildren.Length; i++)
 			{
 				componentsInChildren[i].color = Color.gray;
@@ -280,14 +278,13 @@ public class GzSpriteBtn : MonoBehaviour
 	public void setEnabled(bool _isEnable)
 	{
 		this.isEnabled = _isEnable;
-		int _btnType = this.btnType;
-		if (_btnType != 1)
+		if (this.btnType != kButtonTypeColor)
 		{
             img.sprite = _isEnable ? norSprite : pressSprite;
 		}
 		else
 		{
-			this.changeColor((!_isEnable) ? 3 : 0);
+			this.changeColor((!_isEnable) ? BUTTON_STATUS_LOCK : BUTTON_STATUS_NORMAL);
 		}
 	}
 
