@@ -35,7 +35,7 @@ public class Card : MonoBehaviour
 	private GameObject fObject;
 	private GameObject rObject;
 
-	private Vector3 oringinPos;
+	private Vector3 originPos;
 	private Vector3 targetPos;
 
 	private int mOriginIdx;
@@ -209,7 +209,7 @@ public class Card : MonoBehaviour
 	}
 	public Vector3 getOriginPosition()
 	{
-		return oringinPos;
+		return originPos;
 	}
 
 	public int getCardType()
@@ -399,7 +399,7 @@ public class Card : MonoBehaviour
 	public void setSelect()
 	{
 		// Saves the spot and draw order so setRestorePos can put the card back.
-		oringinPos = transform.localPosition;
+		originPos = transform.localPosition;
 		mOriginIdx = transform.GetSiblingIndex();
 		setScale(new Vector3(1.2f, 1.2f, 1.2f));
 		isSelect = true;
@@ -424,12 +424,12 @@ public class Card : MonoBehaviour
 
 	public void setRestorePos()
 	{
-		setPosition(oringinPos);
+		setPosition(originPos);
 		setScale(new Vector3(1.0f, 1.0f, 1.0f));
 		// Needs setSelect to have run first. Clearing mOriginIdx afterwards makes setSiblingIndex
 		// do nothing until the next pick.
 		transform.SetSiblingIndex(mOriginIdx);
-		oringinPos = Vector3.zero;
+		originPos = Vector3.zero;
 		mOriginIdx = -1;
 		isSelect = false;
 	}
@@ -568,8 +568,7 @@ public class Card : MonoBehaviour
 		float posX = (pos.x * viewR) - ((realW / 2.0f) - (diffW / 2.0f));
 		float posY = (pos.y * viewR) - ((realH / 2.0f) - (diffH / 2.0f));
 
-		Vector3 cPos = new Vector2(posX - (diffW / 2.0f),posY - ( diffH / 2.0f));
-		return cPos;
+		return new Vector2(posX - (diffW / 2.0f),posY - ( diffH / 2.0f));
 	}
 
 	private bool isTouchInRect(Vector2 touch)
