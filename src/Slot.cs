@@ -23,22 +23,22 @@ public class Slot : MonoBehaviour {
 	public void init(int type, int index, bool isShadow = true){
 		mIndex = index;
 		mType = type;
-		bool isVega = false;
-		string fn = string.Empty, fn1 = string.Empty;
+		bool isVegas = false;
+		string imgPath = string.Empty, shadowPath = string.Empty;
 		switch(type){
 		case (int)SLOT_TAG.STACK:
-			fn = "common/cardb_top";fn1 = "common/card_reset";
-			isVega = GzData.GzCommon.isVegas;
+			imgPath = "common/cardb_top";shadowPath = "common/card_reset";
+			isVegas = GzData.GzCommon.isVegas;
 			break;
 		case (int)SLOT_TAG.SLOT_TOP:
-			fn = "common/cardb_top";fn1 = "common/card_a";
+			imgPath = "common/cardb_top";shadowPath = "common/card_a";
 			break;
 		default:
-			fn = "common/cardb_bot";
+			imgPath = "common/cardb_bot";
 			break;
 		}
 		Image image = gameObject.AddComponent<Image>();
-		image.sprite = Resources.Load<Sprite>(GzUtil.addImageSuffix(fn));
+		image.sprite = Resources.Load<Sprite>(GzUtil.addImageSuffix(imgPath));
 		image.SetNativeSize();
 
 		// Stack slots need the shadow, since setEnableFlip reads its Image.
@@ -48,11 +48,11 @@ public class Slot : MonoBehaviour {
 			shadowNode.transform.localScale = new Vector3(1f, 1f, 1f);
 			shadowNode.transform.localPosition = Vector3.zero;
 			Image shadow = shadowNode.AddComponent<Image>();
-			shadow.sprite = Resources.Load<Sprite>(GzUtil.addImageSuffix(fn1));
+			shadow.sprite = Resources.Load<Sprite>(GzUtil.addImageSuffix(shadowPath));
 			shadow.SetNativeSize();
 		}
 
-		if(isVega){
+		if(isVegas){
 			// Runs after the shadow exists, because setVegas calls setEnableFlip.
 			setVegas(true, GzData.GzCommon.is3Card ? 2 : 0);
 		}
@@ -82,7 +82,7 @@ public class Slot : MonoBehaviour {
 			GzTextLabel label = textNode.GetComponentInChildren<GzTextLabel>();
 			// The first call always shows "MORE" and enables flipping, even when count is 0.
 			if( null == label ){
-				label = (GzTextLabel)textNode.AddComponent<GzTextLabel>();
+				label = textNode.AddComponent<GzTextLabel>();
 				label.init(gameObject.transform,
 				           string.Format("{0:D} MORE\n\n\n\nFLIPS", count),
 				           22, false, 96f, 141f);
